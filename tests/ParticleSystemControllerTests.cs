@@ -152,6 +152,22 @@ public class ParticleSystemControllerTests
     }
 
     [Fact]
+    public void ControllerWithNoColourSettersGivesBlackAndSetsNoColour()
+    {
+        var root = new GameObject("NoColourSetters");
+        var child = new GameObject("System");
+        child.transform.SetParent(root.transform);
+        var system = child.AddComponent<ParticleSystem>();
+        var controller = root.AddComponent<ParticleSystemController>();
+        root.BroadcastMessage("Awake");
+
+        controller.SetColor(new Color(1f, 1f, 1f));
+
+        Assert.Equal(Color.black, controller.GetColor());
+        Assert.Equal(default(Color), system.main.startColor.colorMax);
+    }
+
+    [Fact]
     public void ColourAndPlaybackSettersWithoutAParticleSystemDoNothing()
     {
         var bare = new GameObject("NoSystem");

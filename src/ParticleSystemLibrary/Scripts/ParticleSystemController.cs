@@ -57,7 +57,7 @@ namespace ParticlesSystemLibrary
 
         private void GetStartDeltas()
         {
-            if (ColorSetters == null || ColorSetters.Length == 0)
+            if (_colorSetters == null || _colorSetters.Length == 0)
             {
                 return;
             }
