@@ -33,7 +33,8 @@ public static class EffectPrefab
         var child = AddChild(root, name);
         var system = child.AddComponent<ParticleSystem>();
         var main = system.main;
-        main.startColor = new ParticleSystem.MinMaxGradient { colorMin = colorMin, colorMax = colorMax };
+        var mode = typeof(TColorSetter) == typeof(TwoColorSetter) ? ParticleSystemGradientMode.TwoColors : ParticleSystemGradientMode.Color;
+        main.startColor = new ParticleSystem.MinMaxGradient { mode = mode, colorMin = colorMin, colorMax = colorMax };
         main.startLifetime = start;
         main.startSpeed = start + 1f;
         main.startSize = start / 4f;

@@ -57,7 +57,7 @@ void Print(string step)
     foreach (var system in systems)
     {
         var main = system.main;
-        Console.WriteLine($"  {system.gameObject.name}: colour {main.startColor.colorMin}..{main.startColor.colorMax}" +
+        Console.WriteLine($"  {system.gameObject.name}: colour {main.startColor.mode} {main.startColor.colorMin}..{main.startColor.colorMax}" +
             $" rate {system.emission.rateOverTime.constant} lifetime {main.startLifetime.constant}" +
             $" speed {main.startSpeed.constant} radius {system.shape.radius} size {main.startSize.constant}" +
             $" gravity {main.gravityModifier.constant} rotation {main.startRotation.constant}" +

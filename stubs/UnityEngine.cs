@@ -125,6 +125,12 @@ namespace UnityEngine
         Rectangle
     }
 
+    public enum ParticleSystemGradientMode
+    {
+        Color,
+        TwoColors
+    }
+
     public enum ParticleSystemStopBehavior
     {
         StopEmittingAndClear,
@@ -175,6 +181,7 @@ namespace UnityEngine
 
         public struct MinMaxGradient
         {
+            public ParticleSystemGradientMode mode;
             public Color colorMin, colorMax;
         }
 

@@ -44,6 +44,7 @@ public class ParticleSystemControllerTests
         Assert.Equal(color, _systems[0].main.startColor.colorMax);
         Assert.Equal(secondMax, _systems[1].main.startColor.colorMax);
         Assert.Equal(secondMax + (second.colorMin - second.colorMax), _systems[1].main.startColor.colorMin);
+        Assert.Equal(ParticleSystemGradientMode.TwoColors, _systems[1].main.startColor.mode);
         Assert.Equal(color, _controller.GetColor());
     }
 
