@@ -88,11 +88,9 @@ namespace ParticlesSystemLibrary
 
         public Color GetColor()
         {
-            var result = (ColorSetters == null || ColorSetters.Length == 0)
+            return (ColorSetters == null || ColorSetters.Length == 0)
                 ? Color.black
                 : ColorSetters[0].GetColor();
-            
-            return result;
         }
         
         public void SetEmissionRateModifier(float value)
